@@ -149,12 +149,12 @@ public class GameMaster : MonoBehaviour
             
             //hide
             gm.waveCount.SetActive(false);
-            // Crowns go by waves: 3–4 gives copper, 6–9 gives silver and 0 gives poop. Values 1,
-            // 2, 5 and above 9 show no crown here.
+            // Crowns go by waves: 3–5 gives copper, 6–9 gives silver and 0 gives poop. Values 1,
+            // 2 and above 9 show no crown here.
             stat.SetActive(true);
 
             //process reward
-                if (gm.wavesCompleted >= 3 && gm.wavesCompleted <= 4)
+                if (gm.wavesCompleted >= 3 && gm.wavesCompleted <= 5)
                 {
                     gm.rewardCrownCopper.SetActive(true);
                 }
@@ -168,6 +168,9 @@ public class GameMaster : MonoBehaviour
                     // The delay is in seconds, so the sound starts 3 s after the crash.
                     gm.poopAudioSrc.PlayDelayed(3);
                 }
+
+            //achievements and score for the leaderboard
+            WaveSpawner.achievments();
         }
     }
 
@@ -237,6 +240,7 @@ public class GameMaster : MonoBehaviour
         {
             //protocol for pulling game center on Android device
             GameServices.ShowLeaderboardUI("Rankings", TimeScope.Today);
+            GameServices.LoadScores("Rankings", OnScoresLoaded);
         }
         else
         {

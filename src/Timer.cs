@@ -14,7 +14,6 @@ public class Timer : MonoBehaviour {
 	void Start () {
 		// Start runs the first time this object is activated, by startGame or by GameMaster.Start
 		// in scene 1.
-		StartCoroutine(LoseTime());
         StartCoroutine(CountDown());
 	}
 	
@@ -36,19 +35,10 @@ public class Timer : MonoBehaviour {
         }
         if (timeLeft <= 0)
         {
-            // Deactivating the object also stops both coroutines, so the countdown ends here.
+            // Deactivating the object also stops the coroutine, so the countdown ends here.
             gameObject.SetActive(false);
         }
 	}
-
-    IEnumerator LoseTime()
-    {
-        while (true)
-        {
-            yield return new WaitForSeconds(1);
-            timeLeft--;
-        }
-    }
 
     IEnumerator CountDown()
     {
