@@ -254,10 +254,15 @@ namespace UnityEngine
                     if (!Overlap(sprites[i].bounds, sprites[j].bounds)) continue;
                     now.Add((a, c));
                     if (touching.Contains((a, c))) continue;
-                    foreach (var m in a.comps.OfType<MonoBehaviour>().ToArray()) if (m.awoken) Call(m, "OnCollisionEnter2D", new Collision2D { gameObject = c });
-                    foreach (var m in c.comps.OfType<MonoBehaviour>().ToArray()) if (m.awoken) Call(m, "OnCollisionEnter2D", new Collision2D { gameObject = a });
+                    Hit(a, c);
+                    Hit(c, a);
                 }
             touching = now;
+        }
+
+        static void Hit(GameObject g, GameObject other)
+        {
+            foreach (var m in g.comps.OfType<MonoBehaviour>().ToArray()) if (m.awoken) Call(m, "OnCollisionEnter2D", new Collision2D { gameObject = other });
         }
 
         static void Visibility()
