@@ -22,7 +22,7 @@ public class Spawner : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         currentTime = DateTime.Now;
-        elapsedSeconds = currentTime.Second - startTime.Second;
+        elapsedSeconds = (int)(currentTime - startTime).TotalSeconds;
 
         if (Time.time > nextSpawn) { 
 

@@ -94,6 +94,9 @@ public class WaveSpawner : MonoBehaviour
             } else if (!PlayerIsAlive())
             {
                     StopSpawning();
+                    // The run is over, so no wave starts again after the crash.
+                    enabled = false;
+                    return;
             } else
             {
                 // Returning here holds the countdown while traffic is still on the road.
