@@ -144,14 +144,11 @@ public class GameMaster : MonoBehaviour
             // menu appears.
             gm.StartCoroutine(gm.Restart());
 
-            //local value for invoking UI
-            GameObject stat = gm.StatUI;
-            
             //hide
             gm.waveCount.SetActive(false);
             // Crowns go by waves: 3–5 gives copper, 6–9 gives silver and 0 gives poop. Values 1,
             // 2 and above 9 show no crown here.
-            stat.SetActive(true);
+            gm.StatUI.SetActive(true);
 
             //process reward
                 if (gm.wavesCompleted >= 3 && gm.wavesCompleted <= 5)
@@ -212,19 +209,13 @@ public class GameMaster : MonoBehaviour
         ReportGameStarted(1);
 
         
-        //local value to invoke UI
-        GameObject a = gm.title;
-        GameObject b = gm.crownUI;
-        GameObject c = gm.startBttn;
-       
-
         //pop up
-        gm.waveCount.gameObject.SetActive(true);
+        gm.waveCount.SetActive(true);
        
         //hide
-        a.gameObject.SetActive(false);
-        b.gameObject.SetActive(false);
-        c.gameObject.SetActive(false);
+        gm.title.SetActive(false);
+        gm.crownUI.SetActive(false);
+        gm.startBttn.SetActive(false);
 
 
         //enable wave spawner after a clicked startBttn

@@ -65,7 +65,6 @@ namespace UnityEngine
         internal override bool Dead => destroyed || parent != null && parent.Dead;
         public bool activeInHierarchy => activeSelf && (parent is null || parent.activeInHierarchy);
         public Transform transform => (Transform)comps[0];
-        public GameObject gameObject => this;
 
         public void SetActive(bool value)
         {
