@@ -54,8 +54,7 @@ public class Player : MonoBehaviour
         // Only objects tagged "Car" end the run.
         if (col.gameObject.tag == "Car")
         {
-            string car = col.gameObject.tag;
-            Debug.Log("you hit" + car);
+            Debug.Log("you hit" + col.gameObject.tag);
 
             WaveSpawner.ws.audioSrc.clip = WaveSpawner.ws.crash;
             WaveSpawner.ws.audioSrc.Play();

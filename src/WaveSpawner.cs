@@ -15,7 +15,7 @@ public class WaveSpawner : MonoBehaviour
     public Text changetext;
     public Text statUiText;
     int RandomVehicle;
-    // player's speed
+    // traffic's speed
     public float CarSpeed = 40;
     public int waveTracker;
     public int lastWave;
@@ -187,13 +187,11 @@ public class WaveSpawner : MonoBehaviour
     {
         Debug.Log("Spawning Wave: " + _wave.name);
         GameMaster.ReportWaveProgress(3,"Last wave completed " + waveTracker);
-        string waveName = _wave.name;
-        changetext.text = waveName;
+        changetext.text = _wave.name;
         //Change score UI to add new total of speed drivers passed
 
         lastWave = waveTracker - 1;
-        string x = lastWave.ToString();
-        ChangeUI(x);
+        ChangeUI(lastWave.ToString());
         state = SpawnState.SPAWNING;
         
         // spawn
@@ -247,7 +245,7 @@ public class WaveSpawner : MonoBehaviour
             case 10:
                 return 92f;
             default:
-                return 00;
+                return 0;
         }
     }
 
@@ -304,9 +302,9 @@ public class WaveSpawner : MonoBehaviour
     {
         // Needs at least one spawn point and one vehicle prefab. The integer Range excludes its
         // upper bound, so every index can be picked.
-        Transform y = spawnPoints[Random.Range(0, spawnPoints.Length)];
+        Transform spawnPoint = spawnPoints[Random.Range(0, spawnPoints.Length)];
         RandomVehicle = Random.Range(0, _enemy.Length);
-        Instantiate(_enemy[RandomVehicle], y.position, y.rotation);
+        Instantiate(_enemy[RandomVehicle], spawnPoint.position, spawnPoint.rotation);
 
     }
     
