@@ -4,8 +4,9 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// One test a job, through the example program: what the player sees, hears or gets.
-public class JobTests
+// One test for each thing the game does, through the example program: what the player sees,
+// hears or gets.
+public class GameTests
 {
     const string Cars = "(?:red|blue) car";
     static readonly float[] Lanes = { -60, 0, 60 };
